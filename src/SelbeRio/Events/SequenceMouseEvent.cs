@@ -1,0 +1,12 @@
+using UnityEngine;
+using SelbeRio.Events.State;
+using SelbeRio.Visual;
+
+namespace SelbeRio.Events
+{
+	/// <summary>
+	/// Sequence mouse event.
+	/// </summary>
+	public class SequenceMouseEvent : GenericMouseEvent<ObjectSequence>
+	{}
+}

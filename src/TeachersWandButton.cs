@@ -1,0 +1,34 @@
+using UnityEngine;
+using SelbeRio.Interface.Navigation;
+using SelbeRio.Events;
+using System.Diagnostics;
+
+public class TeachersWandButton : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+        GameObject target = gameObject;
+        MouseEventSystem mouseSystem = target.GetOrAddComponent<MouseEventSystem> ();
+		
+        mouseSystem.MouseEvent += openTeachersWand;
+    }
+
+    void openTeachersWand (GameObject target, MouseEventType type)
+    {
+        if (type != MouseEventType.CLICK)
+            return;
+
+        UnityEngine.Debug.Log (Application.dataPath);
+
+        // The relative folder is resolved from Application.dataPath, set as the working directory.
+        ProcessStartInfo psi = new ProcessStartInfo ("explorer.exe");
+        psi.WorkingDirectory = UnityEngine.Application.dataPath + string.Empty;
+        psi.Arguments = "..\\Zauberstab des Lehrers";
+        Process p = Process.Start (psi);
+        
+        // Blocks this frame until Explorer is ready for input.
+        p.WaitForInputIdle ();
+    }
+}
