@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.UI;
 using SelbeRio.Visual;
 using SelbeRio.Events;
 using SelbeRio.GameUtil;

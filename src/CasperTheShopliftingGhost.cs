@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using SelbeRio.Visual;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DwarfGame;
+using static DwarfGame;
 using SelbeRio.Events;
 
 /// <summary>

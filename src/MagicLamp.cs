@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using SelbeRio.Common;
 using SelbeRio.GameUtil;
 using SelbeRio.GameUtil.RandomizerRules;
@@ -12,7 +10,6 @@ using SelbeRio.Visual;
 using UnityEngine;
 using SelbeRio.Events;
 using SelbeRio.Interface.Navigation;
-using UnityEngine.Assertions;
 using Object = UnityEngine.Object;
 
 public class MagicLamp : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 using System.Collections.Generic;
 
 /// <summary>

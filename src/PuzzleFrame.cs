@@ -1,8 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.UI;
 using System.Collections.Generic;
 using SelbeRio.GameUtil;
+using RandomizerRules = SelbeRio.GameUtil.RandomizerRules;
 using SelbeRio.Visual;
 
 public class PuzzleFrame : MonoBehaviour {

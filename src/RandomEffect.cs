@@ -1,5 +1,4 @@
 using UnityEngine;
-using SelbeRio.SceneUtil;
 using SelbeRio.GameUtil;
 
 public class RandomEffect : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Core;
 
 /// <summary>
 /// Patrols back and forth between its spawn position and endPoint forever, each leg taking

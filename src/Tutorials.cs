@@ -1,11 +1,8 @@
 using UnityEngine;
 using SelbeRio.Sound;
 using SelbeRio.Events;
-using SelbeRio.Interface.Overlay;
 using SelbeRio.Interface.Navigation;
 using SelbeRio.Data;
-using SelbeRio.SceneUtil;
-using SelbeRio.Events.State;
 using SelbeRio.Interface.InterfacePlayList;
 
 public class Tutorials : MonoBehaviour

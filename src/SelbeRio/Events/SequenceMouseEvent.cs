@@ -1,5 +1,4 @@
 using UnityEngine;
-using SelbeRio.Events.State;
 using SelbeRio.Visual;
 
 namespace SelbeRio.Events

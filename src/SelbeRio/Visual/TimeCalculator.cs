@@ -1,5 +1,4 @@
 using UnityEngine;
-using SelbeRio.Visual.Animation;
 
 namespace SelbeRio.Visual
 {

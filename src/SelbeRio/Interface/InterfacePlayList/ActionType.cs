@@ -1,0 +1,9 @@
+namespace SelbeRio.Interface.InterfacePlayList
+{
+	public enum ActionType
+	{
+		NONE,
+		MOVIE,
+		GAME
+	}
+}
