@@ -127,15 +127,14 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider2D> colliders = Colliders();
-			foreach (Collider2D mine in colliders.ToList())
+			foreach (GameObject go in Engine.SceneObjects)
 			{
-				Rigidbody2D body = mine.attachedRigidbody;
-				if (body == null || body.isKinematic || mine.isTrigger) continue;
-				if (body.owner.GetComponentsInChildren<Collider2D>().FirstOrDefault(c => !c.isTrigger && c.attachedRigidbody == body) != mine) continue;
+				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+				if (body == null || body.isKinematic || !go.activeInHierarchy) continue;
 				body.velocity += new Vector2(0, Gravity * body.gravityScale * dt);
 				body.transform.position += (Vector3)(body.velocity * dt);
-				foreach (Collider2D own in body.owner.GetComponentsInChildren<Collider2D>())
-					if (!own.isTrigger && own.attachedRigidbody == body)
+				foreach (Collider2D own in go.GetComponentsInChildren<Collider2D>())
+					if (!own.isTrigger && own.Live && own.attachedRigidbody == body)
 						foreach (Collider2D other in colliders)
 							if (!other.isTrigger && other.attachedRigidbody != body && Collider2D.Overlap(own, other, 0)) PushOut(body, own, other);
 			}
