@@ -26,6 +26,7 @@ public static class Host
 	public static void Start(string scene, int chapter)
 	{
 		Engine.Reset();
+		SelbeRio.Sound.SoundManager.reset();
 		foreach (MethodInfo m in typeof(Host).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 		{
 			SceneAttribute a = m.GetCustomAttribute<SceneAttribute>();
