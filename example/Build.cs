@@ -59,7 +59,7 @@ public static class Build
 	/// <summary>The close button every game scene has: back to the chapter screen.</summary>
 	public static GameObject CloseButton()
 	{
-		GameObject close = Box("CloseButton", null, 8, 4.5f, 0.8f, 0.8f);
+		GameObject close = Box("CloseButton", null, 6.2f, 4.5f, 0.8f, 0.8f);
 		close.AddComponent<GameCloseButtonGerman>();
 		return close;
 	}
