@@ -117,7 +117,7 @@ public class LineDragger : MonoBehaviour
             dragTarget.transform.position = tt;
         }
 
-        if ((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1) || Input.GetMouseButtonUp(1)))
+        if ((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1) || Input.GetMouseButtonUp(2)))
         {  
             dragTarget = null;
 
