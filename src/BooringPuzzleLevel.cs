@@ -260,8 +260,6 @@ public class BooringPuzzleLevel : MonoBehaviour {
         }
         else
         {
-            // Colour index 1..6; the same value is passed straight to CurrentChildIndex in
-            // PuzzleFrame.
             Randomizer childRandom = new Randomizer(1, 6, false);
             int count = countRandom.getRandom();
             int color = childRandom.getRandom();

@@ -47,7 +47,7 @@ public class PuzzleFrame : MonoBehaviour {
             {
                 activeElements.Add(target[i]);
                 target[i].gameObject.SetActive(true);
-                target[i].CurrentChildIndex = (uint)(color);
+                target[i].CurrentChildIndex = (uint)(color - 1);
             }
         }
     }
