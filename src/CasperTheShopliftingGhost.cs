@@ -188,8 +188,7 @@ public class CasperTheShopliftingGhost : MonoBehaviour {
 
     private void askQ()
     {
-        // Stops after 5 questions regardless of toAsk; 20 is the answer total passed for scoring.
-        if(asked>=5)
+        if(asked>=toAsk)
         {
             Debug.Log("end game good!");
             StarCounter.setAnswers(20, badClicks);
