@@ -125,7 +125,7 @@ public static class Host
 		foreach (Transform child in go.transform) Describe(child.gameObject, depth + 1, text);
 	}
 
-	static string F(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
+	static string F(float f) { return (Math.Abs(f) < 0.005f ? 0f : f).ToString("0.##", CultureInfo.InvariantCulture); }
 
 	/// <summary>Runs one typed command; false for quit.</summary>
 	public static bool Execute(string line)

@@ -61,18 +61,18 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		[NonSerialized] bool playing;
-		[NonSerialized] double started;
+		[NonSerialized] double startTime;
 
 		public void Play()
 		{
 			playing = true;
-			started = Time.now;
+			startTime = Time.now;
 			if (clip != null) Engine.Print("♪ " + clip.name);
 		}
 		public void Stop() { playing = false; }
 		public bool isPlaying
 		{
-			get { return playing && !destroyed && clip != null && (loop || Time.now - started < clip.length); }
+			get { return playing && !destroyed && clip != null && (loop || Time.now - startTime < clip.length); }
 		}
 	}
 
@@ -83,12 +83,12 @@ namespace UnityEngine
 		public bool loop;
 		public bool playOnAwake = true;
 		[NonSerialized] bool playing;
-		[NonSerialized] double started;
+		[NonSerialized] double startTime;
 
 		internal override void EngineAwake() { if (playOnAwake) Play(); }
-		public void Play() { playing = true; started = Time.now; }
+		public void Play() { playing = true; startTime = Time.now; }
 		public void Stop() { playing = false; }
-		public bool isPlaying { get { return playing && !destroyed && (loop || Time.now - started < duration); } }
+		public bool isPlaying { get { return playing && !destroyed && (loop || Time.now - startTime < duration); } }
 		public bool IsAlive() { return isPlaying; }
 	}
 
