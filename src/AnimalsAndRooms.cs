@@ -589,9 +589,6 @@ public class AnimalsAndRooms : MonoBehaviour
                     lvl3Cadru[i].SetActive(false);
                 }
 
-                // The list is reset on each pick, so only the most recent pick is blocked from a
-                // repeat tap.
-                clickedAlready = new List<GameObject>();
                 clickedAlready.Add(target);
                 int yy = Array.IndexOf(lvl3Btns, target);
                 lvl3Cadru[yy].SetActive(true);
