@@ -204,7 +204,7 @@ public class JepuRuning : MonoBehaviour {
 		corItemNr = corItemRand.getRandom ();
 		List<int> used = new List<int> ();
 		used.Add (corItemNr);
-		Randomizer rand = new Randomizer (1, 13);
+		Randomizer rand = new Randomizer (0, 13);
 
 		// Distractors are redrawn while equal to the correct item; whether they can repeat each
 		// other depends on Randomizer.
