@@ -109,6 +109,7 @@ public static class Host
 		Vector3 p = go.transform.position, s = go.transform.localScale;
 		StringBuilder line = new StringBuilder(new string(' ', depth * 2) + go.name + " " + F(p.x) + "," + F(p.y));
 		if (s.x != 1 || s.y != 1) line.Append(" scale=" + F(s.x) + "," + F(s.y));
+		if (go.transform.localEulerAngles.z != 0) line.Append(" rot=" + F(go.transform.localEulerAngles.z));
 		ObjectSequence seq = go.GetComponent<ObjectSequence>();
 		if (seq != null && seq.CurrentChild != null) line.Append(" shows=" + seq.CurrentChild.name);
 		Animator anim = go.GetComponent<Animator>();
