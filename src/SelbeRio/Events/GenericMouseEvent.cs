@@ -13,7 +13,8 @@ namespace SelbeRio.Events
 
 		void OnEnable()
 		{
-			MouseEventProccessor.Instance.register(this);
+			// The processor that finds this object under the mouse is made on first use.
+			MouseEventProccessor processor = MouseEventProccessor.Instance;
 		}
 
 		public void dispatch(MouseEventType type)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using SelbeRio.Common;
 
@@ -28,17 +27,8 @@ namespace SelbeRio.Events
 
 		public bool captureMouseMouveEvents = false;
 
-		private List<MonoBehaviour> receivers = new List<MonoBehaviour>();
 		private GameObject hovered;
 		private GameObject pressed;
-
-		public void register(MonoBehaviour receiver)
-		{
-			if (!receivers.Contains(receiver))
-			{
-				receivers.Add(receiver);
-			}
-		}
 
 		void Update()
 		{
@@ -88,12 +78,11 @@ namespace SelbeRio.Events
 			{
 				return;
 			}
-			receivers.RemoveAll(r => r == null);
-			foreach (MonoBehaviour receiver in receivers.ToArray())
+			foreach (IMouseEventReceiver receiver in target.GetComponents<IMouseEventReceiver>())
 			{
-				if (receiver != null && receiver.gameObject == target && receiver.enabled && target.activeInHierarchy)
+				if (((MonoBehaviour)receiver).enabled && target.activeInHierarchy)
 				{
-					((IMouseEventReceiver)receiver).dispatch(type);
+					receiver.dispatch(type);
 				}
 			}
 		}
