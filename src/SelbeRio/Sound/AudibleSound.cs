@@ -6,7 +6,7 @@ namespace SelbeRio.Sound
 	public class AudibleSound
 	{
 		public readonly SoundClip Sound;
-		// Set by the manager; null once another sound took it or the scene destroyed it.
+		// Set by the manager; null once the scene destroyed it.
 		internal AudioSource source;
 		private SoundManager manager;
 		private bool looping = false;

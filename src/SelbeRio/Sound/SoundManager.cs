@@ -14,7 +14,7 @@ namespace SelbeRio.Sound
 		private static SoundManager instance;
 
 		private List<SoundLayer> layers = new List<SoundLayer>();
-		// Sounds that hold an AudioSource; a finished one gives its source to the next sound.
+		// Sounds that hold an AudioSource, for StopAll and the layers' volume.
 		private List<AudibleSound> audibles = new List<AudibleSound>();
 		private SoundPlayer player;
 
@@ -104,25 +104,12 @@ namespace SelbeRio.Sound
 			return player;
 		}
 
-		/// <summary>Gives the sound an AudioSource: a finished sound's one, or a new one.</summary>
+		/// <summary>Gives the sound an AudioSource of its own on the scene object.</summary>
 		internal AudioSource takeSource(AudibleSound a)
 		{
 			audibles.RemoveAll(o => o.source == null);
-			AudioSource src = null;
-			foreach (AudibleSound o in audibles)
-			{
-				if (o != a && !o.source.isPlaying)
-				{
-					src = o.source;
-					o.source = null;
-					break;
-				}
-			}
-			if (src == null)
-				src = getPlayer().gameObject.AddComponent<AudioSource>();
-			audibles.RemoveAll(o => o.source == null);
 			audibles.Add(a);
-			return src;
+			return getPlayer().gameObject.AddComponent<AudioSource>();
 		}
 
 		internal void applyVolume(SoundLayer layer)
