@@ -264,7 +264,7 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in coroutines.ToList())
 			{
-				if (co.done || co.owner == null || !co.owner.owner.activeInHierarchy) { co.done = true; coroutines.Remove(co); continue; }
+				if (co.done || co.owner == null) { co.done = true; coroutines.Remove(co); continue; }
 				object w = co.waiting;
 				bool go;
 				if (endOfFrame) go = w is WaitForEndOfFrame;
@@ -294,7 +294,6 @@ namespace UnityEngine
 			}
 			finally { building--; }
 			copy.transform.localPosition = position ?? source.transform.position;
-			copy.transform.localScale = source.transform.localScale;
 			copy.transform.localAngle = source.transform.eulerAngles.z;
 			Refresh(copy);
 			return map[original];

@@ -141,11 +141,12 @@ namespace UnityEngine
 
 			HashSet<long> now = new HashSet<long>();
 			List<Action> messages = new List<Action>();
+			Rigidbody2D[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody2D ra = bodies[i], rb = bodies[j];
 					if ((ra == null && rb == null) || ra == rb || !Collider2D.Overlap(a, b, Contact)) continue;
 					long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
 					now.Add(key);
