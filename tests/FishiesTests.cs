@@ -36,13 +36,19 @@ public class FishiesTests
 		}
 		Assert.Equal(2, TestUtil.Count("level finish bad"));
 		Assert.Equal(2, TestUtil.Get<int>(manager, "badClicks"));
+		// The fish swims past its own drag points: they stay, and are not taken for starfish.
+		LineDragger dragger = manager.currentLevel.GetComponent<LineDragger>();
+		Assert.All(dragger.creator.IntermediateObject, p => Assert.True(p.gameObject.activeSelf));
+		Assert.Equal(0, TestUtil.Count("Collected starfish"));
 		Host.Drag("Point1", -2.5f, 2.5f);
 		Host.Drag("Point3", 2.5f, 2.5f);
 		Assert.Equal(new Vector3(-2.5f, 2.5f, 0), GameObject.Find("Point1").transform.position);
-		Assert.Equal(301, manager.currentLevel.GetComponent<LineDragger>().creator.pathRenderer.points.Length);
+		Assert.Equal(301, dragger.creator.pathRenderer.points.Length);
 		Host.Click("Play");
 		Host.Wait(9.5f);
 		Assert.Equal(1, TestUtil.Count("level finish good"));
+		Assert.Equal(2, TestUtil.Count("Collected starfish"));
+		Assert.All(dragger.creator.IntermediateObject, p => Assert.True(p.gameObject.activeSelf));
 
 		Host.Click(Card(booring, true));
 		Host.Wait(2);
@@ -51,6 +57,7 @@ public class FishiesTests
 		Host.Click("Play");
 		Host.Wait(8.2f);
 		Assert.True(manager.currentLevel.GetComponent<LineDragger>().starfish.All(s => !s.activeSelf));
+		Assert.Equal(4, TestUtil.Count("Collected starfish"));
 		Assert.Equal(2, TestUtil.Get<int>(manager, "badClicks"));
 		Host.Wait(1.2f);
 		Assert.Equal("StarsView", Engine.SceneName);

@@ -78,14 +78,20 @@ public static class Cap2Fishies
 
 		level.starfish = new GameObject[stars.Length / 2];
 		for (int i = 0; i < level.starfish.Length; i++)
-		{
-			level.starfish[i] = Build.Box("Starfish" + (i + 1), go, stars[2 * i], stars[2 * i + 1], 0.8f, 0.8f);
-			level.starfish[i].GetComponent<BoxCollider2D>().isTrigger = true;
-		}
-		Shark shark = Build.Box("Shark", go, sharkFrom, sharkY, 1.5f, 0.8f).AddComponent<Shark>();
+			level.starfish[i] = Met(Build.Box("Starfish" + (i + 1), go, stars[2 * i], stars[2 * i + 1], 0.8f, 0.8f));
+		Shark shark = Met(Build.Box("Shark", go, sharkFrom, sharkY, 1.5f, 0.8f)).AddComponent<Shark>();
 		shark.endPoint = new Vector3(sharkTo, sharkY, 0);
-		level.obstacles = new[] { Build.Box("Rock", go, rock[0], rock[1], 0.8f, 0.8f), shark.gameObject };
+		level.obstacles = new[] { Met(Build.Box("Rock", go, rock[0], rock[1], 0.8f, 0.8f)), shark.gameObject };
 		go.SetActive(false);
 		return level;
+	}
+
+	/// <summary>What the kinematic fish meets needs a dynamic body, as in Unity; a trigger without
+	/// gravity, so nothing falls or is pushed. The drag points have none, so the fish passes them.</summary>
+	static GameObject Met(GameObject thing)
+	{
+		thing.GetComponent<BoxCollider2D>().isTrigger = true;
+		thing.AddComponent<Rigidbody2D>().gravityScale = 0;
+		return thing;
 	}
 }

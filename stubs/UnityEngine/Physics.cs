@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): plain 2D physics.
 // Not Unity's physics: axis-aligned boxes, gravity, velocity, push-out from solid colliders, and
-// trigger and collision messages when a pair starts to overlap.
+// trigger and collision messages when a pair with a dynamic body starts to overlap.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -147,7 +147,7 @@ namespace UnityEngine
 				{
 					Collider2D a = colliders[i], b = colliders[j];
 					Rigidbody2D ra = bodies[i], rb = bodies[j];
-					if ((ra == null && rb == null) || ra == rb || !Collider2D.Overlap(a, b, Contact)) continue;
+					if ((ra == null || ra.isKinematic) && (rb == null || rb.isKinematic) || ra == rb || !Collider2D.Overlap(a, b, Contact)) continue;
 					long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
 					now.Add(key);
 					if (touching.Contains(key)) continue;
