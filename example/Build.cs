@@ -22,8 +22,6 @@ public static class Build
 		return go;
 	}
 
-	public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
 	public static AudioClip Clip(string name, float seconds = 1f)
 	{
 		return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);

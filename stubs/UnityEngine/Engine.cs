@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		/// <summary>Every line the engine printed since the last Reset.</summary>
 		public static readonly List<string> Lines = new List<string>();
-		public static int FrameCount { get { return frame; } }
 		public static string SceneName { get; private set; }
 
 		public static void Print(string line)
@@ -42,7 +41,7 @@ namespace UnityEngine
 			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			pendingScene = null; SceneName = null; frame = 0; Time.now = 0; Lines.Clear();
 			Input.mousePosition = Vector3.zero; Input.spaceDown = false;
-			for (int i = 0; i < 3; i++) Input.held[i] = Input.down[i] = Input.up[i] = false;
+			for (int i = 0; i < 3; i++) Input.down[i] = Input.up[i] = false;
 		}
 
 		public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
@@ -57,7 +56,7 @@ namespace UnityEngine
 			Action builder;
 			if (!builders.TryGetValue(name, out builder)) Debug.LogError("Scene '" + name + "' is not registered");
 			else Build(builder);
-			SceneManager.Loaded(name);
+			SceneManager.Loaded();
 		}
 
 		/// <summary>Runs code that makes objects; their Awake and OnEnable follow once it is done.</summary>
@@ -78,8 +77,8 @@ namespace UnityEngine
 		}
 
 		public static void SetMouse(Vector3 screen) { Input.mousePosition = screen; }
-		public static void Press(int button) { Input.held[button] = true; Input.down[button] = true; }
-		public static void Release(int button) { Input.held[button] = false; Input.up[button] = true; }
+		public static void Press(int button) { Input.down[button] = true; }
+		public static void Release(int button) { Input.up[button] = true; }
 		public static void PressSpace() { Input.spaceDown = true; }
 
 		public static void Run(float seconds)
@@ -367,12 +366,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; internal set; }
-	}
+	public struct Scene { }
 
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public static class SceneManager
 	{
@@ -380,13 +376,12 @@ namespace UnityEngine.SceneManagement
 
 		/// <summary>Loads at the end of the frame, as Unity does.</summary>
 		public static void LoadScene(string sceneName) { Engine.pendingScene = sceneName; }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName }; }
 
-		internal static void Loaded(string name)
+		internal static void Loaded()
 		{
 			if (sceneLoaded != null)
 				foreach (Delegate d in sceneLoaded.GetInvocationList())
-					Engine.Safely(() => ((UnityEngine.Events.UnityAction<Scene, LoadSceneMode>)d)(new Scene { name = name }, LoadSceneMode.Single));
+					Engine.Safely(() => ((UnityEngine.Events.UnityAction<Scene, LoadSceneMode>)d)(new Scene(), LoadSceneMode.Single));
 		}
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 	/// <summary>An orthographic camera over a 1024 x 768 pixel screen.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public int pixelWidth = 1024, pixelHeight = 768;
 
@@ -89,7 +88,6 @@ namespace UnityEngine
 		public void Play() { playing = true; startTime = Time.now; }
 		public void Stop() { playing = false; }
 		public bool isPlaying { get { return playing && !destroyed && (loop || Time.now - startTime < duration); } }
-		public bool IsAlive() { return isPlaying; }
 	}
 
 	/// <summary>Keeps the state it was told to play.</summary>
@@ -103,7 +101,6 @@ namespace UnityEngine
 	{
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
-		public bool enabled = true;
 	}
 
 	public class SpriteRenderer : Renderer

@@ -30,8 +30,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return instanceId; }
 
-		public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position); }
 
@@ -50,7 +48,6 @@ namespace UnityEngine
 		internal bool active = true, keep, prefab;
 		readonly Transform ownTransform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -139,12 +136,9 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { return owner.name; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		internal bool awoken;
 		internal virtual void EngineAwake() { }
 	}
@@ -163,7 +157,6 @@ namespace UnityEngine
 				Engine.Refresh(owner);
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && owner.activeInHierarchy; } }
 	}
 
 	public class Coroutine : YieldInstruction
@@ -185,13 +178,7 @@ namespace UnityEngine
 			Engine.Step(co);
 			return co;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine co in Engine.coroutines) if (co.owner == this) co.done = true; }
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Time.now + time }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this)); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => ReferenceEquals(i.target, this) && i.method == methodName); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>Position, scale and z rotation; children follow their parent's position and scale.</summary>
@@ -203,14 +190,12 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 		internal float localAngle;
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+		public Transform parent { get { return parentTransform; } }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 world = position;
@@ -248,13 +233,12 @@ namespace UnityEngine
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
-		public Vector3 localEulerAngles { get { return new Vector3(0, 0, localAngle); } set { localAngle = Norm(value.z); } }
+		public Vector3 localEulerAngles { get { return new Vector3(0, 0, localAngle); } }
 		public Vector3 eulerAngles
 		{
 			get { return new Vector3(0, 0, Norm(localAngle + (parentTransform == null ? 0 : parentTransform.eulerAngles.z))); }
 			set { localAngle = Norm(value.z - (parentTransform == null ? 0 : parentTransform.eulerAngles.z)); }
 		}
-		public Quaternion rotation { get { return Quaternion.Euler(0, 0, eulerAngles.z); } set { eulerAngles = value.eulerAngles; } }
 		static float Norm(float a) { a %= 360; return a < 0 ? a + 360 : a; }
 	}
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public Bounds bounds
 		{
-			get { Vector2 min, max; Bounds(out min, out max); return new Bounds((Vector3)((min + max) / 2), (Vector3)(max - min)); }
+			get { Vector2 min, max; Bounds(out min, out max); return new Bounds { center = (Vector3)((min + max) / 2) }; }
 		}
 
 		internal bool Contains(Vector2 point)
@@ -155,8 +155,8 @@ namespace UnityEngine
 						messages.Add(() => { Tell(a, "OnTriggerEnter2D", b); Tell(b, "OnTriggerEnter2D", a); });
 					else
 						messages.Add(() => {
-							Tell(a, "OnCollisionEnter2D", new Collision2D { collider = b, rigidbody = rb });
-							Tell(b, "OnCollisionEnter2D", new Collision2D { collider = a, rigidbody = ra });
+							Tell(a, "OnCollisionEnter2D", new Collision2D { collider = b });
+							Tell(b, "OnCollisionEnter2D", new Collision2D { collider = a });
 						});
 				}
 			touching = now;
@@ -208,7 +208,7 @@ namespace UnityEngine
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
 			Collider2D hit = OverlapPoint(origin);
-			return new RaycastHit2D { collider = hit, point = origin };
+			return new RaycastHit2D { collider = hit };
 		}
 	}
 }

@@ -10,17 +10,12 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 one { get { return new Vector2(1, 1); } }
-		public static Vector2 up { get { return new Vector2(0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { Vector2 v = this; v.Normalize(); return v; } }
 		public void Normalize() { float m = magnitude; if (m > 1e-5f) { x /= m; y /= m; } else { x = 0; y = 0; } }
 		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
@@ -35,11 +30,8 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
@@ -48,7 +40,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -59,36 +50,14 @@ namespace UnityEngine
 		public override string ToString() { return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")"; }
 	}
 
-	/// <summary>Holds a rotation; the scripts only turn about z.</summary>
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-		public static Quaternion Euler(float ex, float ey, float ez)
-		{
-			double half = ez * Math.PI / 360.0;
-			return new Quaternion(0, 0, (float)Math.Sin(half), (float)Math.Cos(half));
-		}
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				if (z == 0 && w == 0) return Vector3.zero;
-				float a = (float)(Math.Atan2(z, w) * 360.0 / Math.PI);
-				return new Vector3(0, 0, (a % 360 + 360) % 360);
-			}
-		}
-	}
+	/// <summary>A rotation, only handed to Instantiate, which keeps the original's.</summary>
+	public struct Quaternion { }
 
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static bool operator ==(Color p, Color q) { return p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a; }
 		public static bool operator !=(Color p, Color q) { return !(p == q); }
 		public override bool Equals(object o) { return o is Color && this == (Color)o; }
@@ -98,10 +67,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 min { get { return center - size / 2; } }
-		public Vector3 max { get { return center + size / 2; } }
+		public Vector3 center;
 	}
 
 	public struct Ray
@@ -113,45 +79,32 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public class Collision2D
 	{
 		public Collider2D collider;
-		public Rigidbody2D rigidbody;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
-	public enum KeyCode { None, Space, Escape, Return }
+	public enum KeyCode { Space }
 
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 		/// <summary>Integers: max exclusive, as Unity's.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	public static class Time
@@ -186,10 +139,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool[] held = new bool[3], down = new bool[3], up = new bool[3];
+		internal static bool[] down = new bool[3], up = new bool[3];
 		internal static bool spaceDown;
 		public static Vector3 mousePosition;
-		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
 		public static bool GetMouseButtonUp(int button) { return up[button]; }
 		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Space && spaceDown; }
