@@ -28,7 +28,8 @@ public class TeachersWandButton : MonoBehaviour
         psi.Arguments = "..\\Zauberstab des Lehrers";
         Process p = Process.Start (psi);
         
-        // Blocks this frame until Explorer is ready for input.
-        p.WaitForInputIdle ();
+        // Explorer runs on its own: the frame does not wait for it, and its handle is let go.
+        if (p != null)
+            p.Dispose ();
     }
 }

@@ -112,6 +112,7 @@ public class ScreensTests
 		for (int i = 0; i < 100 && new FileInfo(log).Length == 0; i++) System.Threading.Thread.Sleep(50);
 		string expected = Path.Combine(Path.GetDirectoryName(Application.dataPath), "Zauberstab des Lehrers");
 		Assert.Equal("explorer: " + expected, File.ReadAllText(log).Trim());
-		Assert.True(TestUtil.Printed("Exception: InvalidOperationException"));
+		// The frame goes on without waiting for Explorer.
+		Assert.False(TestUtil.Printed("Exception"));
 	}
 }
