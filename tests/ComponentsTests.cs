@@ -78,6 +78,9 @@ public class ComponentsTests
 		ObjectSequenceNumberDisplay display = Build.Obj("Display").AddComponent<ObjectSequenceNumberDisplay>();
 		string[] digits = Enumerable.Range(0, 10).Select(d => d.ToString()).ToArray();
 		display.numbers = Enumerable.Range(0, 3).Select(i => Build.Sequence("Digit" + i, display.gameObject, i, 0, digits)).ToArray();
+		// The first frame draws the starting 0 although the number is unchanged.
+		Engine.Frame();
+		Assert.Equal(new[] { false, false, true }, display.numbers.Select(n => n.gameObject.activeSelf));
 		display.setNumber(42);
 		Assert.Equal(new[] { false, true, true }, display.numbers.Select(n => n.gameObject.activeSelf));
 		Assert.Equal("42", display.numbers[1].CurrentChild.name + display.numbers[2].CurrentChild.name);

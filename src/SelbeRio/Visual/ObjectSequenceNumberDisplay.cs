@@ -18,7 +18,7 @@ public class ObjectSequenceNumberDisplay : MonoBehaviour {
 	/// first digit. Zero still shows one 0 in the last digit.
 	/// </summary>
 	public virtual void setNumber(int number){
-		if (number == currentNumber && oldCurrentNumber == number) {
+		if (number == currentNumber && oldCurrentNumber == number && !reDraw) {
 			return;
 		}
 		
@@ -55,7 +55,7 @@ public class ObjectSequenceNumberDisplay : MonoBehaviour {
 			numbers[i].setCurrentChildIndex(pow - spritesStartFrom);
 		}
 		if (!beginDisplay){
-			numbers[numbers.Length-1].setCurrentChildIndex(0);
+			numbers[numbers.Length-1].setCurrentChildIndex(0 - spritesStartFrom);
 			numbers[numbers.Length-1].gameObject.SetActive(true);
 		}
 		oldCurrentNumber = number;
