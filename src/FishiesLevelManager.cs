@@ -177,7 +177,7 @@ public class FishiesLevelManager : MonoBehaviour
 
     void stopButtonClick(GameObject target, SelbeRio.Events.MouseEventType type)
     {
-        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && currentLevelType == LevelType.FUN)
+        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && levelIndex < types.Length && currentLevelType == LevelType.FUN)
         {
             currentFunLevel.Pause();
             stopButton.SetActive(false);
@@ -189,14 +189,14 @@ public class FishiesLevelManager : MonoBehaviour
 
     void restartButtonClick(GameObject target, SelbeRio.Events.MouseEventType type)
     {
-        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && currentLevelType == LevelType.FUN && canClick == true)
+        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && levelIndex < types.Length && currentLevelType == LevelType.FUN && canClick == true)
         {
             renderLevel();
         }
     }
     void playButonClick(GameObject target, SelbeRio.Events.MouseEventType type)
     {
-        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && currentLevelType == LevelType.FUN)
+        if (type == SelbeRio.Events.MouseEventType.MOUSE_DOWN && levelIndex < types.Length && currentLevelType == LevelType.FUN)
         {
             currentFunLevel.Play();
             stopButton.SetActive(true);

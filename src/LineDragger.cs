@@ -162,8 +162,9 @@ public class LineDragger : MonoBehaviour
             return;
         }
         animal.CurrentChild.GetComponent<Animator>().Play("idle");
-        // Assumes Play has already created pathTween.
-        pathTween.Pause();
+        // pathTween is null before Play and again after doneTween.
+        if (pathTween != null)
+            pathTween.Pause();
     }
 
     void doneTween()
