@@ -180,6 +180,7 @@ public class StarCatcher : MonoBehaviour
 		}
 
 		// Clicks are enabled only once the spoken prompt has finished.
+		canClick = false;
 		Invoke("click",sManager.Play(shapesSound[shapeNr]).Sound.Length);
 	}
 
@@ -217,6 +218,7 @@ public class StarCatcher : MonoBehaviour
 				if(target.GetComponent<ObjectSequence>().CurrentChildIndex == shapeNr)
 				{
 					Debug.Log("ok");
+					canClick = false;
 					sManager.Play(goodSounds[nr]);
 
 					// Fades to black over 0.8 s and loads the level while dark. Fading back starts
@@ -261,6 +263,7 @@ public class StarCatcher : MonoBehaviour
 		curLvl.SetActive(true);
 
 		reloadBtn.SetActive(true);
+		canClick = true;
 	}
 
 	public void starHit(GameObject other)

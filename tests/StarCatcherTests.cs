@@ -58,7 +58,7 @@ public class StarCatcherTests
 			}
 			if (level == 7) break;
 			Assert.Equal(1u, catcher.stars[level].GetComponent<ObjectSequence>().CurrentChildIndex);
-			Host.Wait(2);
+			Host.Wait(3); // past the fade and, after the third and sixth stars, the shape prompt
 		}
 		Host.Wait(0.1f);
 		Assert.Equal(1, TestUtil.Count("not ok"));
