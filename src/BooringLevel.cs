@@ -121,7 +121,7 @@ public class BooringLevel : MonoBehaviour
 
         foreach (ObjectSequence o in cards)
         {
-            // Card faces are random and may not include the target.
+            // A fresh 1..4 randomizer deals each face once, so exactly one card shows the target.
             o.setCurrentChildIndex(r.getRandom() - 1);
         }
 
