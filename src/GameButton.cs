@@ -8,10 +8,7 @@ public class GameButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject target = gameObject;
-		MouseEventSystem mouseSystem = target.GetOrAddComponent<MouseEventSystem>();
-		
-		mouseSystem.MouseEvent += gameClick;
+		gameObject.GetOrAddComponent<MouseEventSystem>().MouseEvent += gameClick;
 	}
 
 	void gameClick(GameObject target, MouseEventType type){

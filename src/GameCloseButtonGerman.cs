@@ -8,10 +8,7 @@ public class GameCloseButtonGerman : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject target = gameObject;
-		MouseEventSystem mouseSystem = target.GetOrAddComponent<MouseEventSystem>();
-		
-		mouseSystem.MouseEvent += handleCloseGame;
+		gameObject.GetOrAddComponent<MouseEventSystem>().MouseEvent += handleCloseGame;
 	}
 
 	// Update is called once per frame

@@ -121,8 +121,7 @@ public class JepuRuning : MonoBehaviour {
 				allAnsGr [i][j].transform.localScale = new Vector3 (0f, 0f, 0f);
 				allAnsGr[i][j].AddComponent<MouseEventSystem>().MouseEvent += checkItem;
 			}
-			int rIdx = eggColorRand.getRandom ();
-			eggs [i].GetComponent<ObjectSequence> ().CurrentChildIndex =(uint)rIdx;
+			eggs [i].GetComponent<ObjectSequence> ().CurrentChildIndex =(uint)eggColorRand.getRandom ();
 
 		}
 		grounds = groundHolder.GetComponentsInChildren<Collider2D>();

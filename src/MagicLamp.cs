@@ -96,8 +96,7 @@ public class MagicLamp : MonoBehaviour
 
         sManager.Play(bgClip).loop = true;
 
-        var mouseEventSystem8 = soundReplayBtn.AddComponent<MouseEventSystem>();
-        mouseEventSystem8.MouseEvent += replaySound;
+        soundReplayBtn.AddComponent<MouseEventSystem>().MouseEvent += replaySound;
 
         for (int i = 0; i < nrS.Length; i++)
         {
@@ -163,13 +162,11 @@ public class MagicLamp : MonoBehaviour
         for (int i = 0; i < lvl1Objects.Length; i++)
         {
             lvl1Objects[i].transform.localScale = new Vector3(0, 0, 0);
-            var mouseEventSystem = lvl1Objects[i].AddComponent<MouseEventSystem>();
-            mouseEventSystem.MouseEvent += selector;
+            lvl1Objects[i].AddComponent<MouseEventSystem>().MouseEvent += selector;
             initPos[i] = lvl1Objects[i].transform.position;
         }
 
-        var mouseEventSystem7 = checkBtn.AddComponent<MouseEventSystem>();
-        mouseEventSystem7.MouseEvent += checkLvl1;
+        checkBtn.AddComponent<MouseEventSystem>().MouseEvent += checkLvl1;
 
         levels[0].SetActive(true);
 
@@ -473,20 +470,16 @@ public class MagicLamp : MonoBehaviour
             lvl2Objects[i].transform.localScale = new Vector3(0, 0, 0);
             // Level 1 objects stop reacting, so selector only maps clicks to lvl2Objects indices.
             // This relies on lvl2Objects being no longer than lvl1Objects.
-            var mouseEventSystem = lvl1Objects[i].GetComponent<MouseEventSystem>();
-            mouseEventSystem.MouseEvent -= selector;
-            var mouseEventSystem1 = lvl2Objects[i].AddComponent<MouseEventSystem>();
-            mouseEventSystem1.MouseEvent += selector;
+            lvl1Objects[i].GetComponent<MouseEventSystem>().MouseEvent -= selector;
+            lvl2Objects[i].AddComponent<MouseEventSystem>().MouseEvent += selector;
         }
 
         curLevel = 1;
         counter = 0;
 
-        var mouseEventSystem5 = checkBtn.GetComponent<MouseEventSystem>();
-        mouseEventSystem5.MouseEvent -= checkLvl1;
+        checkBtn.GetComponent<MouseEventSystem>().MouseEvent -= checkLvl1;
         // Swaps the check handler so the same button now runs the level 2 rules.
-        var mouseEventSystem6 = checkBtn.GetOrAddComponent<MouseEventSystem>();
-        mouseEventSystem6.MouseEvent += checkLvl2;
+        checkBtn.GetOrAddComponent<MouseEventSystem>().MouseEvent += checkLvl2;
 
         levels[1].SetActive(true);
 

@@ -9,10 +9,7 @@ public class TeachersWandButton : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        GameObject target = gameObject;
-        MouseEventSystem mouseSystem = target.GetOrAddComponent<MouseEventSystem> ();
-		
-        mouseSystem.MouseEvent += openTeachersWand;
+        gameObject.GetOrAddComponent<MouseEventSystem> ().MouseEvent += openTeachersWand;
     }
 
     void openTeachersWand (GameObject target, MouseEventType type)
@@ -24,7 +21,7 @@ public class TeachersWandButton : MonoBehaviour
 
         // The relative folder is resolved from Application.dataPath, set as the working directory.
         ProcessStartInfo psi = new ProcessStartInfo ("explorer.exe");
-        psi.WorkingDirectory = UnityEngine.Application.dataPath + string.Empty;
+        psi.WorkingDirectory = UnityEngine.Application.dataPath;
         psi.Arguments = "..\\Zauberstab des Lehrers";
         Process p = Process.Start (psi);
         
