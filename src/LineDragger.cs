@@ -77,7 +77,7 @@ public class LineDragger : MonoBehaviour
                     // badEffectDone.
                     animal.gameObject.SetActive(false);
                     pathTween.Pause();
-                    ParticleSystemCleaner clear = (Instantiate(badEffectprefab.gameObject, animal.transform.position, default(Quaternion)) as GameObject).GetComponent<ParticleSystemCleaner>();
+                    ParticleSystemCleaner clear = Instantiate(badEffectprefab.gameObject, animal.transform.position, default(Quaternion)).GetComponent<ParticleSystemCleaner>();
                     clear.ParticleSystemDone += badEffectDone;
                 }
             }

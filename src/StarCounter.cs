@@ -67,7 +67,7 @@ public class StarCounter : MonoBehaviour
         // Total 8 with 3 wrong gives 62.5%, so two stars. A total of zero gives -infinity (no
         // stars) when wrong is above zero, or NaN when wrong is zero, which matches no band and
         // keeps the previous count.
-        float percentCorrect = (float)(wrong * 100f) / (float)total;
+        float percentCorrect = wrong * 100f / total;
         percentCorrect = 100f - percentCorrect;
         Debug.Log ("Had " + total + " possibilities to go wrong, went wrong: " + wrong + " times, witch means " + percentCorrect + "% was correct!");
         if (percentCorrect < 25) {
