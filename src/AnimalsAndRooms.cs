@@ -260,8 +260,8 @@ public class AnimalsAndRooms : MonoBehaviour
                     lvl1Cadru[i].SetActive(false);
                 }
 
-                int yy = Array.IndexOf(lvl1Btns, target);
-                lvl1Cadru[yy].SetActive(true);
+                int btnIndex = Array.IndexOf(lvl1Btns, target);
+                lvl1Cadru[btnIndex].SetActive(true);
 
                 // The button shows child CurrentChildIndex, so that index is the picture's
                 // identity.
@@ -404,8 +404,8 @@ public class AnimalsAndRooms : MonoBehaviour
                 // Unlike round one, the correct button is also recorded, so tapping it again does
                 // nothing.
                 clickedAlready.Add(target);
-                int yy = Array.IndexOf(lvl2Btns, target);
-                lvl2Cadru[yy].SetActive(true);
+                int btnIndex = Array.IndexOf(lvl2Btns, target);
+                lvl2Cadru[btnIndex].SetActive(true);
 
 
                 if (target.GetComponent<ObjectSequence>().CurrentChildIndex == corAnimNr)
@@ -543,10 +543,10 @@ public class AnimalsAndRooms : MonoBehaviour
             // Active only after the right object is picked in checkLvl3.
             if (canClickOnRoom && !clickedAlreadyRoom.Contains(target))
             {
-                int fr = Array.IndexOf(lvl3Rooms, target);
+                int roomIndex = Array.IndexOf(lvl3Rooms, target);
                 clickedAlreadyRoom.Add(target);
 
-                if (fr == corRoomIndex)
+                if (roomIndex == corRoomIndex)
                 {
                     Debug.Log("ok");
                     sManager.Play(goodFXClip);
@@ -590,8 +590,8 @@ public class AnimalsAndRooms : MonoBehaviour
                 }
 
                 clickedAlready.Add(target);
-                int yy = Array.IndexOf(lvl3Btns, target);
-                lvl3Cadru[yy].SetActive(true);
+                int btnIndex = Array.IndexOf(lvl3Btns, target);
+                lvl3Cadru[btnIndex].SetActive(true);
 
                 if (target.GetComponent<ObjectSequence>().CurrentChildIndex == corAnimNr)
                 {

@@ -77,9 +77,9 @@ public class BooringPuzzleLevel : MonoBehaviour {
             allSounds[i] = sManager.addSound(allS[i], "VOICE");
         }
         //disable all puzzle pieces
-        foreach(GameObject boo in puzzlePieces)
+        foreach(GameObject piece in puzzlePieces)
         {
-            boo.SetActive(false);
+            piece.SetActive(false);
         }
         //add events to frames
         foreach(PuzzleFrame frame in frames)
@@ -127,9 +127,9 @@ public class BooringPuzzleLevel : MonoBehaviour {
                         puzzlePieces[pieceRandom.getRandom() - 1].SetActive(true);
                         //check if were done
                         bool levelComplete = true;
-                        foreach (GameObject boo in puzzlePieces)
+                        foreach (GameObject piece in puzzlePieces)
                         {
-                            if (boo.activeSelf == false)
+                            if (piece.activeSelf == false)
                             {
                                 levelComplete = false;
                             }
@@ -142,9 +142,9 @@ public class BooringPuzzleLevel : MonoBehaviour {
                             // target and method, so this matches the earlier subscription.
                             replayBtn.GetComponent<MouseEventSystem>().MouseEvent -= new GenericMouseEvent<GameObject>.MouseDelegate(soundReplay);
                             sManager.Play(donePuzzleFXClip);
-                            foreach(PuzzleFrame boo in frames)
+                            foreach(PuzzleFrame frame in frames)
                             {
-                                boo.gameObject.GetComponent<PuzzleFrameMouseEvent>().MouseEvent -= new SelbeRio.Events.GenericMouseEvent<PuzzleFrame>.MouseDelegate(frameClick);
+                                frame.gameObject.GetComponent<PuzzleFrameMouseEvent>().MouseEvent -= new SelbeRio.Events.GenericMouseEvent<PuzzleFrame>.MouseDelegate(frameClick);
                             }
                             puzzleFrame.SetActive(false);
                             if (LevelDone != null)

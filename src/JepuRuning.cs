@@ -252,8 +252,8 @@ public class JepuRuning : MonoBehaviour {
 
 			// Shared random index for both the praise and the mistake sound arrays, each of three
 			// clips.
-			Randomizer good = new Randomizer(0, 2);
-			int idx = good.getRandom();
+			Randomizer soundRandom = new Randomizer(0, 2);
+			int idx = soundRandom.getRandom();
 
 				if (target.GetComponent<ObjectSequence> ().CurrentChildIndex == corItemNr) {
 					Debug.Log ("ok");

@@ -111,10 +111,10 @@ public class LineDragger : MonoBehaviour
     {
         if (dragTarget != null )
         {
-            Vector3 tt = OBNORIXCam.Instance.attachedCamera.ScreenToWorldPoint(OBNORIXCam.Instance.mousePosition);
+            Vector3 mousePoint = OBNORIXCam.Instance.attachedCamera.ScreenToWorldPoint(OBNORIXCam.Instance.mousePosition);
             // Keeps the dragged point on the 2D plane at z = 0.
-            tt.z = 0;
-            dragTarget.transform.position = tt;
+            mousePoint.z = 0;
+            dragTarget.transform.position = mousePoint;
         }
 
         if ((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1) || Input.GetMouseButtonUp(2)))

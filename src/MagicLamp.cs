@@ -543,7 +543,7 @@ public class MagicLamp : MonoBehaviour
         }
         else
         {
-            List<int> frames1 = new List<int>();
+            List<int> colorNrs = new List<int>();
 
             Randomizer anotherColor = new Randomizer(0, 6);
             int anotherColorNr = anotherColor.getRandom(false);
@@ -554,7 +554,7 @@ public class MagicLamp : MonoBehaviour
 
                 if (i < allSame)
                 {
-                    frames1.Add(corColorNr);
+                    colorNrs.Add(corColorNr);
                 }
                 else
                 {
@@ -565,15 +565,15 @@ public class MagicLamp : MonoBehaviour
                         anotherColorNr = anotherColor.getRandom(false);
                     }
 
-                    frames1.Add(anotherColorNr);
+                    colorNrs.Add(anotherColorNr);
                 }
             }
 
-            ArrayUtils.randomizeList(ref frames1);
+            ArrayUtils.randomizeList(ref colorNrs);
             for (int i = 0; i < lvl2Objects.Length; i++)
             {
                 lvl2Objects[i].GetComponent<ObjectSequence>().CurrentChild.GetComponentInChildren<_2dxFX_Color>()
-                    ._Color = allColors[frames1[i]];
+                    ._Color = allColors[colorNrs[i]];
             }
         }
 

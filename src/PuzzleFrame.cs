@@ -16,13 +16,13 @@ public class PuzzleFrame : MonoBehaviour {
     //types: 0-flowers, 1-baloons
     public void showElements(int type, int count, int difficulty, int color=0)
     {
-        foreach (ObjectSequence flow in flowers)
+        foreach (ObjectSequence flower in flowers)
         {
-            flow.gameObject.SetActive(false);
+            flower.gameObject.SetActive(false);
         }
-        foreach (ObjectSequence flow in baloons)
+        foreach (ObjectSequence baloon in baloons)
         {
-            flow.gameObject.SetActive(false);
+            baloon.gameObject.SetActive(false);
         }
 
         activeElements = new List<ObjectSequence>();

@@ -161,13 +161,13 @@ public class StarCatcher : MonoBehaviour
 
 		for(int i = 0; i < 2;i++)
 		{
-			int nrrr = r.getRandom();
+			int otherShapeNr = r.getRandom();
 
 			// Retries until the distractor differs from the correct shape.
-			while(nrrr == shapeNr)
-				nrrr = r.getRandom();
+			while(otherShapeNr == shapeNr)
+				otherShapeNr = r.getRandom();
 
-			shapes.Add(nrrr);	
+			shapes.Add(otherShapeNr);	
 		}
 
 		// Shuffled so the correct shape is not always first.
